@@ -1,0 +1,14 @@
+// Part of the plain stand-in for the Unity engine (see UnityEngine.cs).
+namespace UnityEngine.SceneManagement;
+
+public static class SceneManager
+{
+    // Scenes are not written: loading one records its name and clears the objects.
+    public static string loadedScene;
+
+    public static void LoadScene(string sceneName)
+    {
+        loadedScene = sceneName;
+        Engine.objects.Clear();
+    }
+}
