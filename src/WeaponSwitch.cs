@@ -11,12 +11,15 @@ public class WeaponSwitch : MonoBehaviour
 
 
     /// <summary>
-    /// totalWeapons starts at gunHolder's child count, but only the first child is added to guns.
+    /// totalWeapons starts at gunHolder's child count, and each of those children is added to guns.
     /// </summary>
     void Start()
     {
         totalWeapons = gunHolder.transform.childCount;
-        guns.Add(gunHolder.transform.GetChild(0).gameObject);
+        for (int i = 0; i < totalWeapons; i++)
+        {
+            guns.Add(gunHolder.transform.GetChild(i).gameObject);
+        }
         guns[0].SetActive(true);
         currentGun = guns[0];
         currentWeaponIndex = 0;

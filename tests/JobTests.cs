@@ -187,11 +187,11 @@ public class JobTests : Level
     }
 
     [Fact]
-    public void WeaponSwitchCyclesAndWraps()
+    public void WeaponSwitchCyclesEveryWeaponOfTheHolder()
     {
-        GameObject shotgun = weapon;
+        GameObject shotgun = new GameObject("Shotgun");
+        shotgun.transform.parent = gunHand.transform;
         HoldFire();
-        player.SendMessage("OnTriggerEnter2D", weapon.GetComponent<Collider2D>());
         Press(KeyCode.Q);
         Assert.True(pistol.activeSelf);
         Release();
