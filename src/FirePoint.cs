@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// The gun's muzzle: each press of Fire1 puts a copy of the bullet here and uses one bullet.
-/// </summary>
 public class FirePoint : MonoBehaviour
 {
     public static bool IsShooting = false;

@@ -3,7 +3,6 @@ namespace UnityEngine.SceneManagement;
 
 public static class SceneManager
 {
-    // Scenes are not written: loading one records its name and clears the objects.
     public static string loadedScene;
 
     public static void LoadScene(string sceneName)
