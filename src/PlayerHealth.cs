@@ -16,11 +16,13 @@ public class PlayerHealth : MonoBehaviour
 
     public float DieTime;
 
+    const int MaxHealth = 100;
+
     /// <summary>
     /// Health is static, so its value carries across scenes and instances, and BloodBag changes it
     /// directly.
     /// </summary>
-    public static int Health = 100;
+    public static int Health = MaxHealth;
 
     public Collider2D Collider;
 
@@ -46,7 +48,7 @@ public class PlayerHealth : MonoBehaviour
     void Start()
     {
         ani = GetComponent<Animator>();
-        HealthBar.healthMax = Health;
+        HealthBar.healthMax = MaxHealth;
         HealthBar.healthCurrent = Health;
     }
 

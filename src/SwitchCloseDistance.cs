@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// This repeats the punch swap from PlayerController but does not set Attacking, and it ignores the
-/// pause state.
+/// This repeats the punch swap from PlayerController but does not set Attacking.
 /// </summary>
 public class SwitchCloseDistance : MonoBehaviour
 {
@@ -26,7 +25,7 @@ public class SwitchCloseDistance : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (PlayerController.Attacking == false && Input.GetKeyDown(KeyCode.E) && FirePoint.IsShooting == false)
+        if (PlayerController.Attacking == false && Input.GetKeyDown(KeyCode.E) && FirePoint.IsShooting == false && PauseMenu.isPaused == false)
         {
             RArm.SetActive(true);
             AttackBlock.SetActive(true);

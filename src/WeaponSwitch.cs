@@ -15,6 +15,7 @@ public class WeaponSwitch : MonoBehaviour
     /// </summary>
     void Start()
     {
+        guns.Clear();
         totalWeapons = gunHolder.transform.childCount;
         for (int i = 0; i < totalWeapons; i++)
         {

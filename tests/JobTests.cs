@@ -4,7 +4,6 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using static Program;
 
-// One test a job, on the level as its scene wires it; xunit runs them one at a time.
 public class JobTests : Level
 {
     // Runs before Level's constructor, so that each test's level starts clean.
@@ -18,7 +17,6 @@ public class JobTests : Level
         Time.timeScale = 1;
         SceneManager.loadedScene = null;
         PlayerHealth.Health = 100;
-        WeaponSwitch.guns.Clear();
         BulletUI.BulletCountCurrent = 0;
         PauseMenu.isPaused = FirePoint.IsShooting = PlayerController.Attacking = false;
         return true;
@@ -37,6 +35,14 @@ public class JobTests : Level
     {
         Input.buttonsHeld.Clear();
         Frames();
+    }
+
+    static Level NextScene()
+    {
+        SceneManager.LoadScene("BossEncounter");
+        Level next = new Level();
+        Frames();
+        return next;
     }
 
     [Fact]
@@ -157,6 +163,7 @@ public class JobTests : Level
         Touch(Engine.objects[^1], player);
         Frames();
         Assert.Equal((110, 110, 1.1f), (PlayerHealth.Health, HealthBar.healthCurrent, healthImage.fillAmount));
+        Assert.Equal(1.1f, NextScene().healthImage.fillAmount);
     }
 
     [Fact]
@@ -199,6 +206,7 @@ public class JobTests : Level
         Assert.Equal((false, true), (pistol.activeSelf, shotgun.activeSelf));
         Press(KeyCode.Q);
         Assert.Equal((true, false), (pistol.activeSelf, shotgun.activeSelf));
+        Assert.Equal(new[] { NextScene().pistol }, WeaponSwitch.guns);
     }
 
     [Fact]
