@@ -109,14 +109,14 @@ public class PlayerHealth : MonoBehaviour
 
     void BlinkPlayer(int Blinks, float Seconds)
     {
-        StartCoroutine(BP(Blinks, Seconds));
+        StartCoroutine(Blink(Blinks, Seconds));
     }
 
     /// <summary>
     /// An odd Blinks count leaves the renderers hidden at the end of the loop, so they are forced
     /// back on afterwards.
     /// </summary>
-    IEnumerator BP(int Blinks, float Seconds)
+    IEnumerator Blink(int Blinks, float Seconds)
     {
         for (int i = 0; i < Blinks; i++)
         {
