@@ -38,7 +38,7 @@ public class PlayerHealth : MonoBehaviour
 
     private Animator ani;
 
-    float CBack = 1.5f;
+    float invulnerableTime = 1.5f;
 
     bool beAttacked = false;
 
@@ -58,8 +58,8 @@ public class PlayerHealth : MonoBehaviour
     }
 
     /// <summary>
-    /// beAttacked gives CBack (1.5 s) of invulnerability after each hit, during which further
-    /// damage is ignored.
+    /// beAttacked gives invulnerableTime (1.5 s) of invulnerability after each hit, during which
+    /// further damage is ignored.
     /// </summary>
     public void TakeDamage(int Damage)
     {
@@ -133,7 +133,7 @@ public class PlayerHealth : MonoBehaviour
 
     IEnumerator NotBeAttack()
     {
-        yield return new WaitForSeconds(CBack);
+        yield return new WaitForSeconds(invulnerableTime);
         beAttacked = false;
     }
 }
